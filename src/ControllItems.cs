@@ -442,8 +442,7 @@ public class ControllItems : MonoBehaviour
             }
         }
 
-        // Keyboard drop for the mower and bag; unlike ButtonOtpustit it does not restore
-        // jumpForce, but Update stops forcing 0 once the hands are empty.
+        // Keyboard drop for the mower and bag; like ButtonOtpustit it restores jumpForce.
         if (Input.GetKeyDown(KeyCode.F))
         {
             
@@ -451,6 +450,7 @@ public class ControllItems : MonoBehaviour
             {
                 Kosilka.transform.SetParent(null);
                 BoxColliderKosilka.enabled = true;
+                GetComponent<FP_Controller>().jumpForce = 5;
                 InHands = "None";
                 ButOtpus.SetActive(false);
             }
@@ -459,6 +459,7 @@ public class ControllItems : MonoBehaviour
             {
                 Meshok.SetActive(false);
                 Instantiate(MeshokPrefab, Meshok.transform.position, Meshok.transform.rotation);
+                GetComponent<FP_Controller>().jumpForce = 5;
                 InHands = "None";
                 ButOtpus.SetActive(false);
             }

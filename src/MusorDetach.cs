@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hides child 0 and its collider on request, then restores both after TimeEnable seconds once
-/// GoResp is set.
+/// Hides child 0 and its collider on request, then restores both during the night hours (before 7:00
+/// or after 21:00), TimeEnable seconds after it was raked.
 /// </summary>
 public class MusorDetach : MonoBehaviour
 {
@@ -38,7 +38,7 @@ public class MusorDetach : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (setVarAzureSky.Minutes < 7 && setVarAzureSky.Minutes > 21)
+        if (setVarAzureSky.Minutes < 7 || setVarAzureSky.Minutes > 21)
         {
             if (GoResp)
             {

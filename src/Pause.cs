@@ -85,7 +85,7 @@ public class Pause : MonoBehaviour
     }
 
     /// <summary>
-    /// 0 disables shadows and 1 enables them; the argument is stored under Shad as given.
+    /// 0 disables shadows and 1 enables them; Shad stores what Start reads: 1 for off, 0 for on.
     /// </summary>
     public void OnSetShadow(int num)
     {
@@ -97,11 +97,11 @@ public class Pause : MonoBehaviour
         {
             QualitySettings.shadows = ShadowQuality.All;
         }
-        PlayerPrefs.SetInt("Shad", num);
+        PlayerPrefs.SetInt("Shad", 1 - num);
     }
 
     /// <summary>
-    /// 0 mutes both music sources and 1 unmutes them; the argument is stored under Mus as given.
+    /// 0 mutes both music sources and 1 unmutes them; Mus stores what Start reads: 1 for off, 0 for on.
     /// </summary>
     public void OnSetMusic(int num)
     {
@@ -115,11 +115,12 @@ public class Pause : MonoBehaviour
             audioSourceFoneMus1.mute = false;
             audioSourceFoneMus2.mute = false;
         }
-        PlayerPrefs.SetInt("Mus", num);
+        PlayerPrefs.SetInt("Mus", 1 - num);
     }
 
     /// <summary>
-    /// This sets the global listener volume, so it silences every source, music included.
+    /// This sets the global listener volume, so it silences every source, music included; Soun stores
+    /// what Start reads: 1 for off, 0 for on.
     /// </summary>
     public void OnSetSound(int num)
     {
@@ -131,7 +132,7 @@ public class Pause : MonoBehaviour
         {
             AudioListener.volume = 1;
         }
-        PlayerPrefs.SetInt("Soun", num);
+        PlayerPrefs.SetInt("Soun", 1 - num);
     }
 
     public void OnGoMenu()
