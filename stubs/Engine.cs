@@ -23,6 +23,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static string pendingScene;
         static int frame;
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
         class Routine
         {
@@ -180,9 +181,10 @@ namespace UnityEngine
         /// logs it, and the loop goes on.</summary>
         static object Send(MonoBehaviour script, string message, Collider other = null)
         {
-            Type[] parameters = other == null ? Type.EmptyTypes : new[] { typeof(Collider) };
-            MethodInfo method = script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
-                null, parameters, null);
+            var key = (script.GetType(), message, other != null);
+            if (!methods.TryGetValue(key, out MethodInfo method))
+                methods[key] = method = key.Item1.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                    null, other == null ? Type.EmptyTypes : new[] { typeof(Collider) }, null);
             if (method == null)
                 return null;
             try
@@ -235,12 +237,14 @@ namespace UnityEngine
             hitInfo = new RaycastHit();
             Vector3 unit = direction * (1 / direction.magnitude);
             float nearest = float.MaxValue;
-            foreach (GameObject gameObject in Engine.scene.Where(g => g.layer != IgnoreRaycastLayer && g.activeInHierarchy))
+            foreach (GameObject gameObject in Engine.scene)
             {
-                Collider collider = gameObject.components.OfType<Collider>().FirstOrDefault(c => c.enabled);
+                Collider collider = gameObject.GetComponent<Collider>();
+                if (collider == null || !collider.enabled || gameObject.layer == IgnoreRaycastLayer || !gameObject.activeInHierarchy)
+                    continue;
                 Vector3 toObject = gameObject.transform.position - origin;
                 float along = Vector3.Dot(toObject, unit);
-                if (collider == null || along < 0 || along > maxDistance || along >= nearest)
+                if (along < 0 || along > maxDistance || along >= nearest)
                     continue;
                 if ((toObject - unit * along).magnitude <= 0.5f)
                 {

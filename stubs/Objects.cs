@@ -78,7 +78,10 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            return components.OfType<T>().FirstOrDefault();
+            foreach (Component component in components)
+                if (component is T found)
+                    return found;
+            return default;
         }
 
         public T[] GetComponents<T>()
