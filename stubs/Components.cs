@@ -54,11 +54,10 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool mute;
-        public bool isPlaying { get; private set; }
 
+        /// <summary>Sound is not rendered.</summary>
         public void Play()
         {
-            isPlaying = true;
         }
     }
 

@@ -63,8 +63,7 @@ namespace UnityEngine
                 return;
             }
             foreach (GameObject gameObject in scene.ToList())
-                gameObject.destroyed = true;
-            scene.Clear();
+                gameObject.DestroyTree();
             routines.Clear();
             invokes.Clear();
             pendingScene = null;
@@ -174,7 +173,7 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour script)
         {
-            return !script.destroyed && script.enabled && !script.gameObject.destroyed && script.gameObject.activeInHierarchy;
+            return !script.destroyed && script.enabled && script.gameObject.activeInHierarchy;
         }
 
         /// <summary>Calls a message method, private ones too; an exception is printed, as Unity

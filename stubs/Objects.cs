@@ -124,6 +124,7 @@ namespace UnityEngine
         internal void DestroyTree()
         {
             destroyed = true;
+            components.ForEach(c => c.destroyed = true);
             Engine.scene.Remove(this);
             foreach (Transform child in transform.children.ToList())
                 child.gameObject.DestroyTree();
