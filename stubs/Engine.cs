@@ -62,8 +62,8 @@ namespace UnityEngine
                 Console.WriteLine("Scene '" + sceneName + "' couldn't be loaded: it is not in the build settings.");
                 return;
             }
-            foreach (GameObject gameObject in scene.ToList())
-                gameObject.DestroyTree();
+            foreach (GameObject root in scene.Where(g => g.transform.parent == null).ToList())
+                root.DestroyTree();
             routines.Clear();
             invokes.Clear();
             pendingScene = null;
@@ -90,8 +90,7 @@ namespace UnityEngine
         /// other's collider; false when either has no enabled collider or is not active.</summary>
         public static bool Trigger(GameObject a, GameObject b, bool enter)
         {
-            Collider colliderA = a.components.OfType<Collider>().FirstOrDefault(c => c.enabled);
-            Collider colliderB = b.components.OfType<Collider>().FirstOrDefault(c => c.enabled);
+            Collider colliderA = a.EnabledCollider(), colliderB = b.EnabledCollider();
             if (colliderA == null || colliderB == null || !a.activeInHierarchy || !b.activeInHierarchy)
                 return false;
             string message = enter ? "OnTriggerEnter" : "OnTriggerExit";
@@ -238,8 +237,8 @@ namespace UnityEngine
             float nearest = float.MaxValue;
             foreach (GameObject gameObject in Engine.scene)
             {
-                Collider collider = gameObject.GetComponent<Collider>();
-                if (collider == null || !collider.enabled || gameObject.layer == IgnoreRaycastLayer || !gameObject.activeInHierarchy)
+                Collider collider = gameObject.EnabledCollider();
+                if (collider == null || gameObject.layer == IgnoreRaycastLayer || !gameObject.activeInHierarchy)
                     continue;
                 Vector3 toObject = gameObject.transform.position - origin;
                 float along = Vector3.Dot(toObject, unit);

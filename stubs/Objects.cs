@@ -84,6 +84,15 @@ namespace UnityEngine
             return default;
         }
 
+        /// <summary>The first enabled collider, as the raycast and trigger messages see the object.</summary>
+        internal Collider EnabledCollider()
+        {
+            foreach (Component component in components)
+                if (component is Collider collider && collider.enabled)
+                    return collider;
+            return null;
+        }
+
         public T[] GetComponents<T>()
         {
             return components.OfType<T>().ToArray();

@@ -195,8 +195,7 @@ public class JobTests : GameTest
         Do("run 0.1");
         Assert.Equal(1f / 3, Of<Image>("ImageFullScore").fillAmount, 3);
         Assert.Equal(0.0125f, Of<Image>("ImageFullSleep").fillAmount, 4);
-        Rake(3);
-        Do("run 0.1");
+        Do("enter Grabli Musor2", "enter Grabli Musor3", "run 0.1");
         Assert.Equal(2, Progress.Level);
         Assert.Equal(350, Progress.Money);
         Assert.Equal("1", Of<Text>("TextNum").text);
