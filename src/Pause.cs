@@ -137,6 +137,7 @@ public class Pause : MonoBehaviour
 
     public void OnGoMenu()
     {
+        Time.timeScale = 1;
         SceneManager.LoadScene("MenuScene");
     }
 }

@@ -72,8 +72,8 @@ public class SetVarAzureSky : MonoBehaviour
 
 
         TextTime.text = Minutes + ":" + Mathf.Round(Seconds);
-        // Example: 13 and 30 seconds gives 13.30; the fraction always stays below 0.59.
-        TimeLine = Minutes + (Seconds / 100);
+        // The sky takes hours with a fraction: 13 and 30 seconds gives 13.5.
+        TimeLine = Minutes + (Seconds / 60);
         azureSkyController.timeOfDay.hour = TimeLine;
     }
 }

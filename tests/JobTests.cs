@@ -62,7 +62,7 @@ public class JobTests : GameTest
         Engine.Boot("DemoGamePlay");
         Do("run 30");
         Assert.Equal("8:30", Of<Text>("TextTime").text);
-        Assert.Equal(8.3f, Of<AzureSkyController>("Sky").timeOfDay.hour, 2);
+        Assert.Equal(8.5f, Of<AzureSkyController>("Sky").timeOfDay.hour, 2);
         Do("run 708");
         Assert.Equal(20, Of<SetVarAzureSky>("Sky").Minutes);
         Assert.True(Active("MusicFone"));
@@ -313,7 +313,9 @@ public class JobTests : GameTest
         Assert.True(Engine.Find("Mof").activeSelf);
         Assert.False(Engine.Find("Mon").activeSelf);
         Assert.Equal(1, AudioListener.volume);
-        Do("click Pause OnGoMenu", "run 0.1");
+        Do("click Pause OnPauseGame 0", "click Pause OnGoMenu", "run 0.1");
         Assert.Equal("MenuScene", Engine.SceneName);
+        Do("run 1.1");
+        Assert.Equal("Level_Menu", Engine.SceneName);
     }
 }
