@@ -41,7 +41,7 @@ public class ControllItems : MonoBehaviour
     /// Short lock after picking up the mower: set to 1 on pickup and cleared by InvokeSb half a
     /// second later, so the F-key path cannot pick it up twice.
     /// </summary>
-    int bk;
+    int kosilkaLock;
 
     public string ThisRay;//получения тэга объекта
 
@@ -55,7 +55,7 @@ public class ControllItems : MonoBehaviour
     /// Set to 1 when no save exists or after leaving the sleep trigger; the sleep button is shown
     /// only while it is 1.
     /// </summary>
-    int sb;
+    int sleepButtonAllowed;
     public GameObject PlayerChild;
     
     public string InHands = "Noznici"; // то что передал игроку в руки персонаж NONE = пусто, MESHOK - мешок, ETC...
@@ -73,7 +73,7 @@ public class ControllItems : MonoBehaviour
     public GameObject Bat2CheskObject;
     public GameObject ButtonSet;
 
-    GameObject KachelEmpry;
+    GameObject KachelEmpty;
 
     /// <summary>
     /// Saves each tagged group as a count plus six floats per object under indexed keys; with three
@@ -171,7 +171,7 @@ public class ControllItems : MonoBehaviour
         }
         else
         {
-            sb = 1;
+            sleepButtonAllowed = 1;
         }
 
         // Placed items are rebuilt from prefabs, so only position and rotation survive a sleep;
@@ -209,7 +209,7 @@ public class ControllItems : MonoBehaviour
     /// </summary>
     public void InvokeSb()
     {
-        bk = 0;
+        kosilkaLock = 0;
     }
 
     /// <summary>
@@ -225,9 +225,9 @@ public class ControllItems : MonoBehaviour
             if (InHands == "None" || InHands == "Noznici")
             {
                 
-                KachelEmpry.GetComponent<GetVar>().CameraSwing.SetActive(true);
-                KachelEmpry.GetComponent<Animation>().clip = KachelEmpry.GetComponent<GetVar>().ClipSwing;
-                KachelEmpry.GetComponent<Animation>().Play();
+                KachelEmpty.GetComponent<GetVar>().CameraSwing.SetActive(true);
+                KachelEmpty.GetComponent<Animation>().clip = KachelEmpty.GetComponent<GetVar>().ClipSwing;
+                KachelEmpty.GetComponent<Animation>().Play();
                 PlayerChild.SetActive(false);
                 ButOtpus.SetActive(true);
                 ButVzat.SetActive(false);
@@ -309,7 +309,7 @@ public class ControllItems : MonoBehaviour
                 Kosilka.transform.localPosition = Vector3.zero;
                 Kosilka.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 BoxColliderKosilka.enabled = false;
-                bk = 1;
+                kosilkaLock = 1;
                 Invoke("InvokeSb", 0.5f);
                 InHands = "Kosilka";
                 ButOtpus.SetActive(true);
@@ -327,9 +327,9 @@ public class ControllItems : MonoBehaviour
             if (InHands == "None" || InHands == "Noznici")
             {
                 PlayerChild.SetActive(true);
-                KachelEmpry.GetComponent<GetVar>().CameraSwing.SetActive(false);
-                KachelEmpry.GetComponent<Animation>().clip = KachelEmpry.GetComponent<GetVar>().ClipIdle;
-                KachelEmpry.GetComponent<Animation>().Play();
+                KachelEmpty.GetComponent<GetVar>().CameraSwing.SetActive(false);
+                KachelEmpty.GetComponent<Animation>().clip = KachelEmpty.GetComponent<GetVar>().ClipIdle;
+                KachelEmpty.GetComponent<Animation>().Play();
                 ButOtpus.SetActive(false);
                 ButVzat.SetActive(false);
                 IsSwing = false;
@@ -500,7 +500,7 @@ public class ControllItems : MonoBehaviour
                         {
                             ThisRay = hit.collider.gameObject.tag;
 
-                            KachelEmpry = hit.collider.gameObject;
+                            KachelEmpty = hit.collider.gameObject;
                             if (InHands == "None" || InHands == "Noznici")
                             {
                                 if (!IsSwing)
@@ -642,7 +642,7 @@ public class ControllItems : MonoBehaviour
                             {
                                 // Blocks a repeat pickup during the half-second lock set after the
                                 // previous pickup.
-                                if (bk == 0)
+                                if (kosilkaLock == 0)
                                 {
                                     if (InHands == "None")
                                     {
@@ -650,7 +650,7 @@ public class ControllItems : MonoBehaviour
                                         Kosilka.transform.localPosition = Vector3.zero;
                                         Kosilka.transform.localRotation = Quaternion.Euler(0, 0, 0);
                                         BoxColliderKosilka.enabled = false;
-                                        bk = 1;
+                                        kosilkaLock = 1;
                                         Invoke("InvokeSb", 0.5f);
                                         InHands = "Kosilka";
                                         ButOtpus.SetActive(true);
@@ -745,9 +745,9 @@ public class ControllItems : MonoBehaviour
 
     public void OnTriggerEnter(Collider other)
     {
-        // The sleep button appears only when sb is 1, which holds on a new game or after leaving
-        // the trigger once.
-        if (other.gameObject.tag == "SaveTrig" && sb ==1)
+        // The sleep button appears only when sleepButtonAllowed is 1, which holds on a new game or
+        // after leaving the trigger once.
+        if (other.gameObject.tag == "SaveTrig" && sleepButtonAllowed ==1)
         {
             ParentSleep.SetActive(true);
         }
@@ -756,7 +756,7 @@ public class ControllItems : MonoBehaviour
     {
         if (other.gameObject.tag == "SaveTrig")
         {
-            sb = 1;
+            sleepButtonAllowed = 1;
             ParentSleep.SetActive(false);
         }
     }
