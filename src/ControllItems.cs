@@ -84,9 +84,8 @@ public class ControllItems : MonoBehaviour
     {
         
             //Получаем количество массива объектов
-            int value = GameObject.FindGameObjectsWithTag("Swing").Length;
             //Сохранение количества массива объектов в параметр CountSwing
-            PlayerPrefs.SetInt("CountSwing", value);
+            PlayerPrefs.SetInt("CountSwing", GameObject.FindGameObjectsWithTag("Swing").Length);
             //Сохранение всех координат позиций объектов массива объектов
             int i = 0;
             //перебор всех объектов массива
@@ -103,9 +102,8 @@ public class ControllItems : MonoBehaviour
                 i++;
             }
         //Получаем количество массива объектов
-        int value1 = GameObject.FindGameObjectsWithTag("Ba1").Length;
         //Сохранение количества массива объектов в параметр countBa1
-        PlayerPrefs.SetInt("countBa1", value1);
+        PlayerPrefs.SetInt("countBa1", GameObject.FindGameObjectsWithTag("Ba1").Length);
             //Сохранение всех координат позиций объектов массива объектов
             int i2 = 0;
             //перебор всех объектов массива
@@ -122,9 +120,8 @@ public class ControllItems : MonoBehaviour
                  i2++;
              }
         //Получаем количество массива объектов
-             int value2 = GameObject.FindGameObjectsWithTag("Bat2").Length;
         //Сохранение количества массива объектов в параметр countBa2
-        PlayerPrefs.SetInt("countBa2", value2);
+        PlayerPrefs.SetInt("countBa2", GameObject.FindGameObjectsWithTag("Bat2").Length);
             //Сохранение всех координат позиций объектов массива объектов
             int i3 = 0;
             //перебор всех объектов массива
@@ -176,30 +173,30 @@ public class ControllItems : MonoBehaviour
 
         // Placed items are rebuilt from prefabs, so only position and rotation survive a sleep;
         // state held on each instance is not kept.
-        for (int i5 = 0; i5 < PlayerPrefs.GetInt("CountSwing"); i5++)//загрузка координат позиций и вращения массива качелей
+        for (int i = 0; i < PlayerPrefs.GetInt("CountSwing"); i++)//загрузка координат позиций и вращения массива качелей
         {
             //считывание координат позиций массива качелей
-            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("SWposX" + i5), PlayerPrefs.GetFloat("SWposY" + i5), PlayerPrefs.GetFloat("SWposZ" + i5));
+            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("SWposX" + i), PlayerPrefs.GetFloat("SWposY" + i), PlayerPrefs.GetFloat("SWposZ" + i));
             //считывание координат вращений массива качелей
-            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("SWrotX" + i5), PlayerPrefs.GetFloat("SWrotY" + i5), PlayerPrefs.GetFloat("SWrotZ" + i5));
+            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("SWrotX" + i), PlayerPrefs.GetFloat("SWrotY" + i), PlayerPrefs.GetFloat("SWrotZ" + i));
             Instantiate(PrefabKachel, pos, rt);
         }
 
-        for (int i1 = 0; i1 < PlayerPrefs.GetInt("countBa1"); i1++)//загрузка координат позиций и вращения массива батутов 1 тип
+        for (int i = 0; i < PlayerPrefs.GetInt("countBa1"); i++)//загрузка координат позиций и вращения массива батутов 1 тип
         {
             //считывание координат позиций массива батутов 1
-            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("Ba1posX" + i1), PlayerPrefs.GetFloat("Ba1posY" + i1), PlayerPrefs.GetFloat("Ba1posZ" + i1));
+            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("Ba1posX" + i), PlayerPrefs.GetFloat("Ba1posY" + i), PlayerPrefs.GetFloat("Ba1posZ" + i));
             //считывание координат вращений массива батутов 1
-            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("Ba1rotX" + i1), PlayerPrefs.GetFloat("Ba1rotY" + i1), PlayerPrefs.GetFloat("Ba1rotZ" + i1));
+            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("Ba1rotX" + i), PlayerPrefs.GetFloat("Ba1rotY" + i), PlayerPrefs.GetFloat("Ba1rotZ" + i));
             Instantiate(PrefabBat1, pos, rt);
         }
 
-        for (int i2 = 0; i2 < PlayerPrefs.GetInt("countBa2"); i2++)//загрузка координат позиций и вращения массива батутов 2 тип
+        for (int i = 0; i < PlayerPrefs.GetInt("countBa2"); i++)//загрузка координат позиций и вращения массива батутов 2 тип
         {
             //считывание координат позиций массива батутов 2
-            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("Ba2posX" + i2), PlayerPrefs.GetFloat("Ba2posY" + i2), PlayerPrefs.GetFloat("Ba2posZ" + i2));
+            Vector3 pos = new Vector3(PlayerPrefs.GetFloat("Ba2posX" + i), PlayerPrefs.GetFloat("Ba2posY" + i), PlayerPrefs.GetFloat("Ba2posZ" + i));
             //считывание координат вращений массива батутов 2
-            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("Ba2rotX" + i2), PlayerPrefs.GetFloat("Ba2rotY" + i2), PlayerPrefs.GetFloat("Ba2rotZ" + i2));
+            Quaternion rt = Quaternion.Euler(PlayerPrefs.GetFloat("Ba2rotX" + i), PlayerPrefs.GetFloat("Ba2rotY" + i), PlayerPrefs.GetFloat("Ba2rotZ" + i));
             Instantiate(PrefabBat2, pos, rt);
         }
     }
